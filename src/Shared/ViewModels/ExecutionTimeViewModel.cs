@@ -1,0 +1,27 @@
+using System;
+using System.Reactive.Disposables;
+using GuiClient.Shared.Models;
+
+namespace GuiClient.Shared.ViewModels
+{
+    public class ExecutionTimeViewModel : ViewModelBase
+    {
+        public ExecutionTimeViewModel(ExecutionTime executionTIme)
+        {
+            Id = executionTIme.Id;
+            DateTimeExecuted = executionTIme.DateTimeExecuted;
+            Content = executionTIme.Content;
+            Time = executionTIme.Time;
+            // Only the two known command kinds map to text. Any other value throws, so a new
+            // command needs a case here.
+            CommandType = executionTIme.CommandType switch
+            {
+                XText2ALMCommands.Text2alm => XText2ALMCommands.Text2alm.ToString(),
+                XText2ALMCommands.XText2ALM => XText2ALMCommands.XText2ALM.ToString(),
+                _ => throw new ArgumentOutOfRangeException()
+            };
+        }
+
+        public string Content { get; }
+    }
+}
