@@ -1,9 +1,9 @@
 using Avalonia;
 using Avalonia.Controls.ApplicationLifetimes;
 using Avalonia.Markup.Xaml;
-using GuiClient.Features.Shell.ViewModels;
+using GuiClient.Features.CommandCenter.ViewModels;
+using GuiClient.Features.MainWindow.ViewModels;
 using GuiClient.Shared.Services;
-using GuiClient.Features.Home.ViewModels;
 using GuiClient.Features.OutputViewer.ViewModels;
 using GuiClient.Features.PerformanceMetrics.ViewModels;
 using GuiClient.Features.TraceFileBuilder.ViewModels;
@@ -40,19 +40,21 @@ public class App : Application
         collection.AddSingleton<ITraceFileBuilderService, TraceFileBuilderService>();
         collection.AddTransient<TraceFileBuilderViewModel>();
 
-        collection.AddSingleton<ShellViewModel>();
+        collection.AddTransient<CommandCenterViewModel>();
+
+        collection.AddSingleton<MainWindowViewModel>();
 
 // Creates a ServiceProvider containing services from the provided IServiceCollection
         var services = collection.BuildServiceProvider();
 
         // Resolving the shell here makes its single instance the main window's data context.
-        var vm = services.GetRequiredService<ShellViewModel>();
+        var vm = services.GetRequiredService<MainWindowViewModel>();
 
         // Only the classic desktop lifetime gets a window. Under any other lifetime this method
         // creates none.
         if (ApplicationLifetime is IClassicDesktopStyleApplicationLifetime desktop)
         {
-            desktop.MainWindow = new GuiClient.Features.Shell.Views.ShellView
+            desktop.MainWindow = new GuiClient.Features.MainWindow.Views.MainWindowView
             {
                 DataContext = vm
             };

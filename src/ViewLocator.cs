@@ -7,7 +7,7 @@ namespace GuiClient;
 
 public class ViewLocator : IDataTemplate
 {
-    public IControl Build(object data)
+    public Control? Build(object? data)
     {
         // Maps by name only, and every "ViewModel" in the full name is replaced. For example
         // "A.ViewModels.BView Model" without the space becomes "A.Views.BView".
@@ -24,7 +24,7 @@ public class ViewLocator : IDataTemplate
         return control;
     }
 
-    public bool Match(object data)
+    public bool Match(object? data)
     {
         return data is ViewModelBase;
     }

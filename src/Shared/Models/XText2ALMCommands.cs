@@ -8,7 +8,7 @@ namespace GuiClient.Shared.Models
         /// <summary>
         /// Text2ALM command.
         /// </summary>
-        Text2ALM,
+        Text2alm,
 
         /// <summary>
         /// XText2ALM command.

@@ -90,7 +90,8 @@ public class FileService : IFileService
 
     public Task<IList<TraceFile>> LoadTraceFilesAsync()
     {
-        var dir = new DirectoryInfo(XclingoPaths.TraceFilePath);
+        // TraceFilePath names trace.trace; its folder holds the trace files.
+        var dir = new DirectoryInfo(Path.GetDirectoryName(XclingoPaths.TraceFilePath)!);
         IList<TraceFile> dummyTraceFile = new List<TraceFile>();
         // Creates one TraceFile per file directly in the directory, with the full path as its Id.
         foreach (var info in dir.GetFiles())

@@ -27,6 +27,13 @@ public class Recorder : IRecorder
         _stopwatch = new Stopwatch();
     }
 
+    /// <summary>
+    /// For callers that hold the metrics service; each record still goes to a store of its own.
+    /// </summary>
+    public Recorder(IMetricsService metricsService) : this()
+    {
+    }
+
     public void Start() => _stopwatch.Start();
 
     public void StopAndRecord(XText2ALMCommands commandType)

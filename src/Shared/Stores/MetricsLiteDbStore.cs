@@ -30,6 +30,8 @@ public class MetricsLiteDbStore : IMetricsStore, IDisposable
             Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "Xclingo",
             $"{typeof(ExecutionTime)?.FullName}.db");
 
+        // LiteDB does not create the folder that holds the file.
+        Directory.CreateDirectory(Path.GetDirectoryName(_dbPath)!);
         _liteDatabase = new LiteDatabase(connectionString: GetLiteDbConnectionString());
     }
 

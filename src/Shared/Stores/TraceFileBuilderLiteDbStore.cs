@@ -31,6 +31,8 @@ public class TraceFileBuilderLiteDbStore : ITraceFileBuilderStore, IDisposable
                 Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "GuiClient",
                 $"GuiClient.{typeof(TraceFile).FullName}.db");
 
+        // LiteDB does not create the folder that holds the file.
+        Directory.CreateDirectory(Path.GetDirectoryName(_dbPath)!);
         _liteDatabase = new LiteDatabase(connectionString: GetLiteDbConnectionString());
     }
 

@@ -17,7 +17,6 @@ using GuiClient.Shared.Configurations;
 using GuiClient.Shared.Models;
 using GuiClient.Shared.Services;
 using GuiClient.Shared.Services.Interfaces;
-using GuiClient.Shared.Stores.Base;
 using GuiClient.Shared.ViewModels;
 using IKriv.Threading.Tasks;
 using ReactiveUI;
@@ -225,7 +224,7 @@ namespace GuiClient.Features.CommandCenter.ViewModels
 
             await commandManager.ExecuteAsync(new CancellationTokenSource());
            
-            await HostScreen.Router.Navigate.Execute(new OutputViewerViewModel(HostScreen, fileService));
+            await HostScreen.Router.Navigate.Execute(new OutputViewModel(HostScreen, fileService));
 
         }
       
@@ -318,7 +317,7 @@ namespace GuiClient.Features.CommandCenter.ViewModels
             // it set.
             IsExecuting = false;
 
-            await HostScreen.Router.Navigate.Execute(new OutputViewerViewModel(HostScreen, fileService));
+            await HostScreen.Router.Navigate.Execute(new OutputViewModel(HostScreen, fileService));
 
         }
 

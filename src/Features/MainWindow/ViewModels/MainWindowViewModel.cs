@@ -5,13 +5,13 @@ using System.Windows.Input;
 using GuiCommands;
 using IKriv.Threading.Tasks;
 using ReactiveUI;
-using GuiClient.Shared.Stores.Base;
 using GuiClient.Shared.Models;
 using GuiClient.Features.PerformanceMetrics.ViewModels;
 using GuiClient.Features.TraceFileBuilder.ViewModels;
 using GuiClient.Features.OutputViewer.ViewModels;
 using GuiClient.Features.CommandCenter.ViewModels;
 using GuiClient.Shared.ViewModels;
+using GuiClient.Shared.Services.Interfaces;
 
 namespace GuiClient.Features.MainWindow.ViewModels
 {
@@ -48,7 +48,7 @@ namespace GuiClient.Features.MainWindow.ViewModels
         /// <summary>
         /// Go back to the previous view.
         /// </summary>
-        public ReactiveCommand<Unit, Unit> GoBack { get; }
+        public ReactiveCommand<Unit, IRoutableViewModel> GoBack { get; }
 
         /// <summary>
         /// Command to start the system
@@ -58,15 +58,19 @@ namespace GuiClient.Features.MainWindow.ViewModels
         /// <summary>
         /// Constructor.
         /// </summary>
-        public MainWindowViewModel()
+        public MainWindowViewModel(IFileService fileService, IMetricsService metricsService,
+            ITraceFileBuilderService traceFileBuilderService)
         {
+            this.fileService = fileService;
+            this.metricsService = metricsService;
+            this.traceFileBuilderService = traceFileBuilderService;
             Router = new RoutingState();
 
             CommandCenter = ReactiveCommand.CreateFromObservable(
                 () => Router.Navigate.Execute(new CommandCenterViewModel(this, fileService, metricsService)));
 
             OutputViewer = ReactiveCommand.CreateFromObservable(
-                () => Router.Navigate.Execute(new OutputViewerViewModel(this, fileService)));
+                () => Router.Navigate.Execute(new OutputViewModel(this, fileService)));
 
             PerformanceMetrics = ReactiveCommand.CreateFromObservable(
                 () => Router.Navigate.Execute(new PerformanceMetricsViewModel(this, metricsService)));

@@ -28,6 +28,24 @@ public partial class PerformanceMetricsViewModel : ViewModelBase, IRoutableViewM
     {
         HostScreen = screen;
         _service = metricsService;
+        _filteredExecutionTimes = new DataGridCollectionView(_executionTimes);
+        Source = new FlatTreeDataGridSource<ExecutionTime>(_executionTimes)
+        {
+            Columns =
+            {
+                new TextColumn<ExecutionTime, XText2ALMCommands>("Command", x => x.CommandType),
+                new TextColumn<ExecutionTime, DateTime>("Executed", x => x.DateTimeExecuted),
+                new TextColumn<ExecutionTime, string?>("Content", x => x.Content),
+                new TextColumn<ExecutionTime, long>("Time (ms)", x => x.Time),
+            }
+        };
+
+        // Choosing days in the calendar keeps them and reloads, so the dates filter applies.
+        SelectedDatesChangedEvent = (sender, _) =>
+        {
+            SelectedDates = ((Calendar)sender!).SelectedDates.ToList();
+            FilterSource();
+        };
 
         #region Commands
 
@@ -182,6 +200,7 @@ public partial class PerformanceMetricsViewModel : ViewModelBase, IRoutableViewM
         _executionTimes.Clear();
 
         var executionTimes = await _service.LoadExecutionTimes();
+        MaxExecutionTime = executionTimes.Select(x => x.Time).DefaultIfEmpty().Max();
         // Filters by command, orders newest first, then matches dates by calendar day, so 10:00
         // and 23:59 on the same day both pass. The time limit is inclusive: 500 ms passes with the
         // slider at 500.
@@ -208,7 +227,7 @@ public partial class PerformanceMetricsViewModel : ViewModelBase, IRoutableViewM
         // Content case-sensitively: "text" matches "xtext2ALM", but "Text" matches neither
         // command.
         _filteredExecutionTimes.Filter = CollectionFilter;
-        Source.Items = _filteredExecutionTimes;
+        Source.Items = _filteredExecutionTimes.Cast<ExecutionTime>();
     }
 
     #endregion

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
@@ -5,7 +6,11 @@ using GuiClient.Shared.Models;
 
 namespace GuiClient.Shared.Services.Interfaces;
 
-public interface IMetricsService
+/// <summary>
+/// Async access to stored execution times; being disposable means it owns resources that must
+/// be released.
+/// </summary>
+public interface IMetricsService : IDisposable
 {
     // Loads exec times.
     Task<IEnumerable<ExecutionTime>> LoadExecutionTimes();
@@ -15,6 +20,7 @@ public interface IMetricsService
 
     Task RemoveAllExecutionTimes();
     /// <summary>
+    /// Removes the entries whose ids are listed.
     /// The ids have the form "CommandType-DateTimeExecuted-Content-Time", as built by
     /// ExecutionTime.Id.
     /// </summary>

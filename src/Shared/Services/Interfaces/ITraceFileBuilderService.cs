@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
@@ -5,7 +6,10 @@ using GuiClient.Shared.Models;
 
 namespace GuiClient.Shared.Services.Interfaces;
 
-public interface ITraceFileBuilderService
+/// <summary>
+/// Async access to stored trace rules, plus a check of rule text before it is saved.
+/// </summary>
+public interface ITraceFileBuilderService : IDisposable
 {
     // Loads trace rules.
     Task<IEnumerable<TraceRule>> LoadTraceRules();

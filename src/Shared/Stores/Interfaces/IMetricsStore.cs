@@ -1,10 +1,14 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using GuiClient.Shared.Models;
 
 namespace GuiClient.Shared.Stores.Interfaces;
 
-public interface IMetricsStore
+/// <summary>
+/// Synchronous storage for execution times that the metrics service sits on top of.
+/// </summary>
+public interface IMetricsStore : IDisposable
 {
     // Returns the exec times from the store.
     IEnumerable<ExecutionTime> Get();

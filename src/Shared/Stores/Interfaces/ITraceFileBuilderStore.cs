@@ -1,10 +1,14 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using GuiClient.Shared.Models;
 
 namespace GuiClient.Shared.Stores.Interfaces;
 
-public interface ITraceFileBuilderStore
+/// <summary>
+/// Synchronous storage for trace rules, mirroring the metrics store.
+/// </summary>
+public interface ITraceFileBuilderStore : IDisposable
 {
     // Returns the records from the store.
     IEnumerable<TraceRule> Get();
