@@ -179,9 +179,10 @@ namespace GuiClient.Features.CommandCenter.ViewModels
             else
                 readFilesParam.INPUT_FILE = Path.Any;
             // Only the first read command clears the reachability database; later ones reuse this
-            // parameter object with the flag still set.
+            // parameter object with the flag unset.
             readFilesParam.CLEAR_REACHABILITY_DATABASE = true;
             commands_text2alm.Add(new XTextCommand(readFilesParam));
+            readFilesParam.CLEAR_REACHABILITY_DATABASE = null;
 
             // The same parameter object is changed and added again, so each command must capture
             // its values when it is created.
@@ -266,6 +267,7 @@ namespace GuiClient.Features.CommandCenter.ViewModels
 
 			readFilesParam.CLEAR_REACHABILITY_DATABASE = true;
 			commands_text2alm.Add(new XTextCommand(readFilesParam));
+			readFilesParam.CLEAR_REACHABILITY_DATABASE = null;
 
      
             readFilesParam.INPUT_FILE = Path.Untested;
