@@ -28,8 +28,8 @@ namespace GuiClient.Shared.Models
                 Environment.UserName, "test", "out");
 
         /// <summary>
-        /// Nested inside ClingoOutputFilePathRoot. Its name does not end in ".XText2ALM", so the
-        /// root scan leaves it out.
+        /// Nested inside ClingoOutputFilePathRoot. The root scan takes only files, so it leaves this
+        /// folder out.
         /// </summary>
         public static string XClingoOutputFilePath =>
             Path.Combine(

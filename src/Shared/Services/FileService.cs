@@ -12,7 +12,7 @@ namespace GuiClient.Shared.Services;
 public class FileService : IFileService
 {
     /// <summary>
-    /// Picks subdirectories whose names end in ".XText2ALM". WordCount counts spaces, so "a b c"
+    /// Picks the files whose names end in ".XText2ALM". WordCount counts spaces, so "a b c"
     /// gives 2. LineCount counts "\n", so "a\nb\n" gives 2.
     /// </summary>
     public Task<IList<OutputFile>> LoadXclingoOutputFilesAsync()
@@ -20,15 +20,15 @@ public class FileService : IFileService
         var dir = new DirectoryInfo(XclingoPaths.ClingoOutputFilePathRoot);
         IList<OutputFile> xclingoFiles = new List<OutputFile>();
 
-        foreach (var item in dir.GetDirectories())
+        foreach (var item in dir.GetFiles())
             if (item.Name.EndsWith($".{XText2ALMCommands.XText2ALM}"))
                 xclingoFiles.Add(new OutputFile
                 {
                     Id = item.FullName,
                     Name = item.Name,
-                    Content = File.ReadAllText(item.Name),
-                    WordCount = File.ReadAllText(item.Name).Split(" ").Length - 1,
-                    LineCount = File.ReadAllText(item.Name).Split("\n").Length - 1
+                    Content = File.ReadAllText(item.FullName),
+                    WordCount = File.ReadAllText(item.FullName).Split(" ").Length - 1,
+                    LineCount = File.ReadAllText(item.FullName).Split("\n").Length - 1
                 });
 
         return Task.FromResult(xclingoFiles);
@@ -38,9 +38,8 @@ public class FileService : IFileService
     {
         var dir = new DirectoryInfo(XclingoPaths.XClingoOutputFilePath);
         IList<OutputFile> outputFiles = new List<OutputFile>();
-        // Entries are loaded one at a time in GetDirectories order, with each load awaited before
-        // the next.
-        foreach (var info in dir.GetDirectories()) outputFiles.Add(await LoadClingoOutputFileAsync(info.Name));
+        // Files are loaded one at a time in GetFiles order, with each load awaited before the next.
+        foreach (var info in dir.GetFiles()) outputFiles.Add(await LoadClingoOutputFileAsync(info.Name));
         return outputFiles;
     }
 

@@ -104,7 +104,11 @@ public partial class OutputViewModel : ViewModelBase, IRoutableViewModel, INotif
     /// <summary>
     /// Stays "None" until a file is selected.
     /// </summary>
-    public string? Output { get; set; } = "None";
+    public string? Output
+    {
+        get => _output;
+        set => this.RaiseAndSetIfChanged(ref _output, value);
+    }
     #endregion
     #region Events
 
@@ -114,8 +118,9 @@ public partial class OutputViewModel : ViewModelBase, IRoutableViewModel, INotif
     /// <returns>void</returns>
     async void LoadAsync()
     {
-        // The source is chosen by _dirIsSwitched, and DirToSwitch only triggers the reload.
-        // Results are appended, and OutputFiles is not cleared here.
+        // The source is chosen by _dirIsSwitched, which follows DirToSwitch. The list is cleared
+        // first, so it holds one folder's files.
+        OutputFiles.Clear();
         if (!_dirIsSwitched)
         {
             (await _fileService.LoadXclingoOutputFilesAsync() ?? new List<Models.OutputFile>())
