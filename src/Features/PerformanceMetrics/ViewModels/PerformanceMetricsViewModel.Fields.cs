@@ -12,8 +12,8 @@ public partial class PerformanceMetricsViewModel
     private readonly ObservableCollection<ExecutionTime> _executionTimes = new();
     private readonly DataGridCollectionView _filteredExecutionTimes;
     private readonly ContentFilter _filter = new();
-    private bool _isShowText2ALM;
-    private bool _isShowXText2ALM;
+    private bool _isShowText2ALM = true;
+    private bool _isShowXText2ALM = true;
     private bool _isApplyTimeFilter;
     private bool _isApplyDatesFilter;
     private bool _isItemsExist;

@@ -70,15 +70,15 @@ public partial class PerformanceMetricsViewModel : ViewModelBase, IRoutableViewM
             .Select(_ => IsApplyTimeFilter = IsApplyDatesFilter = false)
             .Subscribe(_ => ReApplyFilter());
 
-        // Each change of the filter text reassigns the predicate so the view re-evaluates it.
+        // Each change of the filter text reassigns the predicate, and ReApplyFilter refreshes the view.
         _filter.WhenAnyValue(x => x.ValueContent)
             .Select(_ => _filteredExecutionTimes.Filter = CollectionFilter)
             .Subscribe(_ => ReApplyFilter());
 
-        // Any checkbox emission also reloads with both commands shown, so one click runs both this
-        // chain and the one above.
+        // Any checkbox emission also reloads with the commands the checkboxes show, so one click
+        // runs both this chain and the one above.
         Observable.Merge(isShowText2ALMCheckBoxChecked, isShowXText2ALMCheckBoxChecked)
-            .Select(_ => _isApplyDefaultFilter = true)
+            .Select(_ => _isApplyDefaultFilter = false)
             .Subscribe(_ => FilterSource());
 
         // The selector always returns true, so every change passes WhereTrue, reapplies the filter
@@ -227,6 +227,7 @@ public partial class PerformanceMetricsViewModel : ViewModelBase, IRoutableViewM
         // Content case-sensitively: "text" matches "xtext2ALM", but "Text" matches neither
         // command.
         _filteredExecutionTimes.Filter = CollectionFilter;
+        _filteredExecutionTimes.Refresh();
         Source.Items = _filteredExecutionTimes.Cast<ExecutionTime>();
     }
 
