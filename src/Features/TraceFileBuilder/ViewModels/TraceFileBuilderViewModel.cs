@@ -112,9 +112,9 @@ public partial class TraceFileBuilderViewModel : ViewModelBase, IRoutableViewMod
                     FileTitle = "";
                     TraceRuleInvalid = false;
                     SaveEnabled = !TraceRuleInvalid;
-                    // Replaces the pattern-based value set by the LineAppender handler until that
-                    // box changes again.
-                    AddEnabled = LineAppender is "" or ("\n" or "\r" or "\r\n");
+                    // Add is for the one-line box: on only while it holds a valid rule, as the
+                    // LineAppender handler decides.
+                    AddEnabled = LineAppender is not "" and not ("\n" or "\r" or "\r\n") && _service.ValidateTraceRules(LineAppender);
                 }
 
                 // Requires text in the editor and Add disabled, so this handler never leaves both
@@ -140,6 +140,14 @@ public partial class TraceFileBuilderViewModel : ViewModelBase, IRoutableViewMod
                 else
                     TraceRules += $"{x}{Environment.NewLine}";
             });
+
+        // Choosing a stored rule hands its text to the handler above.
+        this.WhenAnyValue(x => x.SelectedTraceRule)
+            .NotNull()
+            .Subscribe(x => SelectedTraceRuleContent = x.Rule);
+
+        // The stored rules are listed when the page opens.
+        LoadAsync();
     }
 
     public string UrlPathSegment => "explorer";
