@@ -1,7 +1,6 @@
 using Avalonia;
 using Avalonia.Controls.ApplicationLifetimes;
 using Avalonia.Markup.Xaml;
-using GuiClient.Features.CommandCenter.ViewModels;
 using GuiClient.Features.MainWindow.ViewModels;
 using GuiClient.Shared.Services;
 using GuiClient.Features.OutputViewer.ViewModels;
@@ -39,8 +38,6 @@ public class App : Application
 
         collection.AddSingleton<ITraceFileBuilderService, TraceFileBuilderService>();
         collection.AddTransient<TraceFileBuilderViewModel>();
-
-        collection.AddTransient<CommandCenterViewModel>();
 
         collection.AddSingleton<MainWindowViewModel>();
 
