@@ -1,8 +1,10 @@
 using System;
 using System.Linq;
+using Avalonia.Controls;
 using Avalonia.Headless.XUnit;
 using GuiClient.Features.MainWindow.ViewModels;
 using GuiClient.Features.PerformanceMetrics.ViewModels;
+using GuiClient.Features.PerformanceMetrics.Views;
 using GuiClient.Shared.Models;
 using GuiClient.Shared.Services;
 using GuiClient.Shared.Services.Interfaces;
@@ -74,15 +76,16 @@ public class PerformanceMetricsTests : IDisposable
     }
 
     [AvaloniaFact]
-    public void AChosenDayKeepsTheTimesOfThatCalendarDate()
+    public void TheDayCheckBoxAppliesAndLiftsTheCalendarsDay()
     {
-        var calendar = new Avalonia.Controls.Calendar();
-        calendar.SelectedDatesChanged += (sender, e) => _metrics.SelectedDatesChangedEvent(sender, e);
+        var view = new PerformanceMetricsView { DataContext = _metrics };
         _metrics.IsApplyDatesFilter = true;
-
-        calendar.SelectedDate = Yesterday.Date;
-        Assert.Equal(new[] { 500L }, Listed());
-        calendar.SelectedDate = Today.Date;
         Assert.Equal(new[] { 300L, 700L }, Listed());
+
+        view.FindControl<Calendar>("Dates")!.SelectedDate = Yesterday.Date;
+        Assert.Equal(new[] { 500L }, Listed());
+
+        _metrics.IsApplyDatesFilter = false;
+        Assert.Equal(new[] { 300L, 700L, 500L }, Listed());
     }
 }

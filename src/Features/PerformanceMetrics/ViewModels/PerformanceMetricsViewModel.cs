@@ -93,6 +93,10 @@ public partial class PerformanceMetricsViewModel : ViewModelBase, IRoutableViewM
             .WhereTrue()
             .ForEachAsync(_ => FilterSource());
 
+        // Each change of the Day check box reloads, so the dates filter applies or lifts.
+        this.WhenAnyValue(x => x.IsApplyDatesFilter)
+            .Subscribe(_ => FilterSource());
+
         // Each slider move updates the label and reloads the list.
         this.WhenAnyValue(x => x.SliderValue)
             .Select(value => value)
