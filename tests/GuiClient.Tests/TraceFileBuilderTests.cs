@@ -32,37 +32,55 @@ public class TraceFileBuilderTests : IDisposable
     private string?[] Stored() => _service.LoadTraceRules().Result.Select(x => x.Rule).Order().ToArray();
 
     [AvaloniaFact]
-    public void SaveStoresTheEditorsValidRulesAndAProseLineMarksTheTitle()
+    public void SaveStoresTheEditorsRulesWithoutItsBlankLinesAndTheyAreListedOnReopening()
     {
         var builder = Open();
-        builder.TraceRules = "%!trace {\"% is a student\",X} student(X).\n%!mute reached(X).\nplain prose";
-        Assert.Equal(" (trace rule is not in a valid format)", builder.FileTitle);
-
-        builder.TraceRules = "%!trace {\"% is a student\",X} student(X).\n%!mute reached(X).\n";
-        Assert.Equal("", builder.FileTitle);
+        builder.TraceRules = "%!trace {\"% is a student\",X} student(X).\n\n%!mute reached(X).\n";
         Assert.True(builder.SaveEnabled);
         builder.Save.Execute(null);
 
-        Until(() => Stored().Length == 2);
-        Assert.Equal(new[] { "%!mutereached(X).", "%!trace{\"%isastudent\",X}student(X)." }, Stored());
-        Assert.Equal("", builder.TraceRules);
+        Until(() => builder.TraceRules == "");
+        var saved = new[] { "%!mutereached(X).", "%!trace{\"%isastudent\",X}student(X)." };
+        Assert.Equal(saved, Stored());
+        Assert.Equal(saved, Open().StoredTraceRules.Select(x => x.Rule).Order());
     }
 
     [AvaloniaFact]
-    public void AddStoresTheOneLineRuleAndStaysOffForAnEmptyBox()
+    public void AProseLineKeepsSaveOffUntilItIsMended()
     {
         var builder = Open();
         builder.TraceRules = "%!mute reached(X).\n";
-        Assert.False(builder.AddEnabled);
-        Assert.True(builder.AddStoredEnabled);
+        Assert.True(builder.SaveEnabled);
 
+        builder.TraceRules = "%!mute reached(X).\nplain prose";
+        Assert.Equal(" (trace rule is not in a valid format)", builder.FileTitle);
+        Assert.False(builder.SaveEnabled);
+        builder.LineAppender = "%!mute a(X).";
+        Assert.False(builder.SaveEnabled);
+        Assert.Empty(Stored());
+
+        builder.TraceRules = "%!mute reached(X).\n%!mute b(X).";
+        Assert.Equal("", builder.FileTitle);
+        Assert.True(builder.SaveEnabled);
+    }
+
+    [AvaloniaFact]
+    public void AddStoresTheOneLineRuleAndLeavesTheEmptyEditorUnsaved()
+    {
+        var builder = Open();
         builder.LineAppender = "%!show_trace sentence(P).";
         Assert.True(builder.AddEnabled);
+        Assert.False(builder.SaveEnabled);
         builder.Add.Execute(null);
 
-        Until(() => Stored().Length == 1);
+        Until(() => builder.LineAppender == "");
         Assert.Equal("%!show_trace sentence(P).", Stored().Single());
         Assert.False(builder.AddEnabled);
+        Assert.False(builder.SaveEnabled);
+
+        builder.TraceRules = "%!mute reached(X).\n";
+        Assert.False(builder.AddEnabled);
+        Assert.True(builder.AddStoredEnabled);
     }
 
     [AvaloniaFact]

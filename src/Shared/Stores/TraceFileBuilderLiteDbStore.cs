@@ -41,7 +41,8 @@ public class TraceFileBuilderLiteDbStore : ITraceFileBuilderStore, IDisposable
 
     public void Store(IEnumerable<TraceRule> traceRules)
     {
-        foreach (var trace in traceRules)
+        // An empty rule, such as a blank line of the editor, is not stored.
+        foreach (var trace in traceRules.Where(x => x.Rule is not (null or "")))
         {
             // A TraceRule's id is its rule text, so two rules with the same text share one id.
             if (!_liteDatabase.GetCollection<TraceRule>().Exists(x => trace == x))

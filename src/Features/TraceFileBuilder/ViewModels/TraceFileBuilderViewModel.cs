@@ -79,9 +79,10 @@ public partial class TraceFileBuilderViewModel : ViewModelBase, IRoutableViewMod
         this.WhenAnyValue(x => x.LineAppender)
             .Subscribe(x =>
             {
-                // TraceFileInvalid is true whenever the editor holds any text.
-                TraceFileInvalid = TraceRules.Length > 0;
-                SaveEnabled = !TraceFileInvalid;
+                // TraceFileInvalid is true while the editor holds nothing to save, and Save stays off
+                // while the editor holds an invalid rule.
+                TraceFileInvalid = TraceRules is "" or "\n" or "\r" or "\r\n";
+                SaveEnabled = !TraceFileInvalid && !TraceRuleInvalid;
                 // Add requires text that is not empty, not only a newline, and matches the
                 // pattern.
                 AddEnabled = LineAppender is not "" and not ("\n" or "\r" or "\r\n") && _service.ValidateTraceRules(LineAppender);
@@ -98,6 +99,7 @@ public partial class TraceFileBuilderViewModel : ViewModelBase, IRoutableViewMod
                 {
                     FileTitle = " (trace rule is not in a valid format)";
                     TraceRuleInvalid = true;
+                    SaveEnabled = !TraceRuleInvalid;
                 }
                 else if (x is "" or "\n" or "\r" or "\r\n")
                 {
