@@ -1,7 +1,10 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
+using System.Threading.Tasks;
 using Avalonia.Controls;
 using Avalonia.Headless.XUnit;
+using Avalonia.Threading;
 using GuiClient.Features.MainWindow.ViewModels;
 using GuiClient.Features.PerformanceMetrics.ViewModels;
 using GuiClient.Features.PerformanceMetrics.Views;
@@ -10,6 +13,7 @@ using GuiClient.Shared.Services;
 using GuiClient.Shared.Services.Interfaces;
 using ReactiveUI;
 using Xunit;
+using static GuiClient.Tests.TestSupport;
 
 namespace GuiClient.Tests;
 
@@ -87,5 +91,40 @@ public class PerformanceMetricsTests : IDisposable
 
         _metrics.IsApplyDatesFilter = false;
         Assert.Equal(new[] { 300L, 700L, 500L }, Listed());
+    }
+
+    [AvaloniaFact]
+    public void LoadsThatOverlapListEachTimeOnce()
+    {
+        var slow = new SlowMetricsService(_service);
+        var mainWindow = new MainWindowViewModel(new FileService(), slow, null!);
+        mainWindow.PerformanceMetrics.Execute().Subscribe();
+        var metrics = (PerformanceMetricsViewModel)mainWindow.Router.GetCurrentViewModel()!;
+        metrics.SliderValue = 400;
+
+        Until(() => slow.Loading == 0);
+        Dispatcher.UIThread.RunJobs();
+        Assert.Equal(new[] { 300L, 700L, 500L }, metrics.Source.Items.Select(x => x.Time));
+    }
+
+    /// <summary>
+    /// The metrics service with loads that end a little later, so that they overlap.
+    /// </summary>
+    private sealed class SlowMetricsService(IMetricsService service) : IMetricsService
+    {
+        public int Loading;
+
+        public async Task<IEnumerable<ExecutionTime>> LoadExecutionTimes()
+        {
+            Loading++;
+            await Task.Delay(50);
+            Loading--;
+            return await service.LoadExecutionTimes();
+        }
+
+        public Task WriteExecutionTimes(IEnumerable<ExecutionTime> executionTimes) => service.WriteExecutionTimes(executionTimes);
+        public Task RemoveAllExecutionTimes() => service.RemoveAllExecutionTimes();
+        public Task RemoveExecutionTime(IEnumerable<string> ids) => service.RemoveExecutionTime(ids);
+        public void Dispose() { }
     }
 }

@@ -200,10 +200,10 @@ public partial class PerformanceMetricsViewModel : ViewModelBase, IRoutableViewM
             _isShowXText2ALM = true;
         }
 
-        // Cleared before the await, so the list is empty while the load runs.
-        _executionTimes.Clear();
-
         var executionTimes = await _service.LoadExecutionTimes();
+        // Cleared after the await, so a load that overlaps another replaces the list rather than
+        // adding to it.
+        _executionTimes.Clear();
         MaxExecutionTime = executionTimes.Select(x => x.Time).DefaultIfEmpty().Max();
         // Filters by command, orders newest first, then matches dates by calendar day, so 10:00
         // and 23:59 on the same day both pass. The time limit is inclusive: 500 ms passes with the
