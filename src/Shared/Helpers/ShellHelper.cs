@@ -12,7 +12,7 @@ public static class ShellHelper
     /// </summary>
     public static Task<int> StartupBash(this string cmd)
     {
-        var process = new Process
+        using var process = new Process
         {
             StartInfo = new ProcessStartInfo
             {
@@ -32,13 +32,13 @@ public static class ShellHelper
         }
         catch (Win32Exception e)
         {
-            return Task.FromResult(e.ErrorCode);
+            return Task.FromResult(e.NativeErrorCode);
         }
     }
 
     public static Task<int> CommandBash(this string cmd)
     {
-        var process = new Process
+        using var process = new Process
         {
             StartInfo = new ProcessStartInfo
             {

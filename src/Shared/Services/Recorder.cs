@@ -57,11 +57,15 @@ public class Recorder : IRecorder
                 throw new ArgumentOutOfRangeException(nameof(commandType), commandType, null);
         }
 
-        // Opens a separate store for each record. Shared connection mode lets this coexist with
-        // the service's store on the same file.
-        MetricsLiteDbStore store = new();
+        // Opens a separate store for each record and closes it after. Shared connection mode lets
+        // this coexist with the service's store on the same file.
+        using MetricsLiteDbStore store = new();
         store.Store(_executionTime);
     }
 
-    public Task<IEnumerable<ExecutionTime>> GetTimes() => Task.FromResult(new MetricsLiteDbStore().Get());
+    public Task<IEnumerable<ExecutionTime>> GetTimes()
+    {
+        using MetricsLiteDbStore store = new();
+        return Task.FromResult(store.Get());
+    }
 }
