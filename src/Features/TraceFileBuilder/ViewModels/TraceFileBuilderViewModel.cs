@@ -60,12 +60,13 @@ public partial class TraceFileBuilderViewModel : ViewModelBase, IRoutableViewMod
             // Takes a snapshot before writing, so rules added by this command are not compared
             // against each other.
             var storedTraceRules = StoredTraceRules.Select(x => x.Rule).ToList();
-            // Skips a line when a stored rule equals that line plus a dot. Trailing dots are
-            // stripped before storing, so "a.." is stored as "a".
+            // Skips a line when a stored rule equals that line ending in one dot, so "a" and "a."
+            // are both skipped when "a." is stored. Trailing dots are stripped before storing, so
+            // "a.." is stored as "a".
             await _service.WriteTraceRules(TraceRules.TrimEnd('.')
                 .TrimEnd('\n')
                 .SplitToSanitizedArray()
-                .Where(traceRule => !storedTraceRules.Contains($"{traceRule}."))
+                .Where(traceRule => !storedTraceRules.Contains($"{traceRule.TrimEnd('.')}."))
                 .Select(traceRule => new TraceRule {Rule = traceRule.TrimEnd('.')}));
             TraceRules = "";
             // Not awaited. LoadAsync appends only rules not already listed.
