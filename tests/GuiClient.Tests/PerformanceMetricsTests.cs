@@ -31,9 +31,14 @@ public class PerformanceMetricsTests : IDisposable
             new ExecutionTime { CommandType = XText2ALMCommands.Text2alm, Content = "text2alm", Time = 500, DateTimeExecuted = Yesterday },
             new ExecutionTime { CommandType = XText2ALMCommands.XText2ALM, Content = "xtext2ALM", Time = 700, DateTimeExecuted = Today },
             new ExecutionTime { CommandType = XText2ALMCommands.Text2alm, Content = "text2alm", Time = 300, DateTimeExecuted = Today.AddHours(1) });
-        var mainWindow = new MainWindowViewModel(new FileService(), _service, null!);
+        _metrics = Open(_service);
+    }
+
+    private static PerformanceMetricsViewModel Open(IMetricsService service)
+    {
+        var mainWindow = new MainWindowViewModel(new FileService(), service, null!);
         mainWindow.PerformanceMetrics.Execute().Subscribe();
-        _metrics = (PerformanceMetricsViewModel)mainWindow.Router.GetCurrentViewModel()!;
+        return (PerformanceMetricsViewModel)mainWindow.Router.GetCurrentViewModel()!;
     }
 
     public void Dispose() => _service.Dispose();
@@ -97,9 +102,7 @@ public class PerformanceMetricsTests : IDisposable
     public void LoadsThatOverlapListEachTimeOnce()
     {
         var slow = new SlowMetricsService(_service);
-        var mainWindow = new MainWindowViewModel(new FileService(), slow, null!);
-        mainWindow.PerformanceMetrics.Execute().Subscribe();
-        var metrics = (PerformanceMetricsViewModel)mainWindow.Router.GetCurrentViewModel()!;
+        var metrics = Open(slow);
         metrics.SliderValue = 400;
 
         Until(() => slow.Loading == 0);
