@@ -53,7 +53,7 @@ namespace GuiClient.Features.MainWindow.ViewModels
         /// <summary>
         /// Command to start the system
         /// </summary>
-        public new ICommand StartSystem { get; }
+        public ICommand StartSystem { get; }
 
         /// <summary>
         /// Constructor.
