@@ -213,12 +213,9 @@ namespace GuiClient.Features.CommandCenter.ViewModels
             ));
 
 
-            string executableToRun = task_path;
+            var commandManager = new CommandExecutor(task_path);
 
-            var commandManager = new CommandExecutor(executableToRun);
-            var commandStringsToExecute = commands_text2alm.GetCommands();
-
-            foreach (var cmdString in commandStringsToExecute)
+            foreach (var cmdString in commands_text2alm.GetCommands())
             {
                 commandManager.AddValueToQueue(cmdString);
             }
@@ -254,7 +251,7 @@ namespace GuiClient.Features.CommandCenter.ViewModels
             if (SelectedTraceFiles.Count == 0)
                 readFilesParam.TRACE_FILE = Path.EmptyString;
             else if (SelectedTraceFiles.Count == 1)
-                readFilesParam.TRACE_FILE = string.Join(' ', SelectedTraceFiles.Select(selected => $"\"{selected!.Name}\"" ));
+                readFilesParam.TRACE_FILE = string.Join(' ', SelectedTraceFiles.Select(selected => $"\"{selected.Name}\"" ));
             else
                 readFilesParam.TRACE_FILE = "\"" + Path.CombinedTraceRules + "\"";
 
@@ -299,12 +296,9 @@ namespace GuiClient.Features.CommandCenter.ViewModels
                }
 			));
 
-            string executableToRun = task_path;
+			var commandManager = new CommandExecutor(task_path);
 
-			var commandManager = new CommandExecutor(executableToRun);
-			var commandStringsToExecute = commands_text2alm.GetCommands();
-
-			foreach (var cmdString in commandStringsToExecute)
+			foreach (var cmdString in commands_text2alm.GetCommands())
 			{
 				commandManager.AddValueToQueue(cmdString);
 			}
