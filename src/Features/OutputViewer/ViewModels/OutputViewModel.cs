@@ -37,7 +37,7 @@ public partial class OutputViewModel : ViewModelBase, IRoutableViewModel, INotif
 
         #region Commands
 
-        var switchDir = ReactiveCommand.Create(() =>
+        SwitchDir = ReactiveCommand.Create(() =>
         {
             // Toggles between the two Formats values, and any other current value switches to
             // ClingoInputDir.
@@ -46,8 +46,6 @@ public partial class OutputViewModel : ViewModelBase, IRoutableViewModel, INotif
                 : Formats.ClingoInputDir;
             return DirToSwitch;
         });
-
-        SwitchDir = switchDir;
 
         #endregion
 

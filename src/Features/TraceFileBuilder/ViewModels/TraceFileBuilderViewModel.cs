@@ -31,7 +31,7 @@ public partial class TraceFileBuilderViewModel : ViewModelBase, IRoutableViewMod
 
         #region Commands
 
-        var saveCommand = ReactiveCommand.CreateFromTask(async () =>
+        Save = ReactiveCommand.CreateFromTask(async () =>
         {
             FileTitle = "";
             // TrimEnd only removes trailing characters. "a.\nb.\n" becomes "a.\nb.", which splits
@@ -44,18 +44,14 @@ public partial class TraceFileBuilderViewModel : ViewModelBase, IRoutableViewMod
             TraceRules = "";
         });
 
-        Save = saveCommand;
-
-        var addCommand = ReactiveCommand.CreateFromTask(async () =>
+        Add = ReactiveCommand.CreateFromTask(async () =>
         {
             // Stores the single-line text exactly as typed.
             await _service.WriteTraceRules(new[] {new TraceRule {Rule = LineAppender}});
             LineAppender = "";
         });
 
-        Add = addCommand;
-
-        var addStoredCommand = ReactiveCommand.CreateFromTask(async () =>
+        AddStored = ReactiveCommand.CreateFromTask(async () =>
         {
             // Takes a snapshot before writing, so rules added by this command are not compared
             // against each other.
@@ -72,8 +68,6 @@ public partial class TraceFileBuilderViewModel : ViewModelBase, IRoutableViewMod
             // Not awaited. LoadAsync appends only rules not already listed.
             LoadAsync();
         });
-
-        AddStored = addStoredCommand;
 
         #endregion
 
