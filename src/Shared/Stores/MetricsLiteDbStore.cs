@@ -28,7 +28,7 @@ public class MetricsLiteDbStore : IMetricsStore, IDisposable
         // Construct the path to the LiteDB database file.
         _dbPath = Path.Combine(
             Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "Xclingo",
-            $"{typeof(ExecutionTime)?.FullName}.db");
+            $"{typeof(ExecutionTime).FullName}.db");
 
         // LiteDB does not create the folder that holds the file.
         Directory.CreateDirectory(Path.GetDirectoryName(_dbPath)!);

@@ -99,7 +99,6 @@ public partial class PerformanceMetricsViewModel : ViewModelBase, IRoutableViewM
 
         // Each slider move updates the label and reloads the list.
         this.WhenAnyValue(x => x.SliderValue)
-            .Select(value => value)
             .Subscribe(value =>
             {
                 _isApplyDefaultFilter = true;
