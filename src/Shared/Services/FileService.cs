@@ -71,11 +71,11 @@ public class FileService : IFileService
     public Task<IList<TestFile>> LoadTestFilesAsync()
     {
         var dir = new DirectoryInfo(XclingoPaths.TestFilePath);
-        IList<TestFile> dummyTestFile = new List<TestFile>();
+        IList<TestFile> testFiles = new List<TestFile>();
         // Reads only the top level of the test directory. Assigning Id gives the TestFile a new
         // Guid, not the file path.
         foreach (var info in dir.GetFiles())
-            dummyTestFile.Add(new TestFile
+            testFiles.Add(new TestFile
             {
                 Id = info.FullName,
                 Name = info.Name,
@@ -84,23 +84,23 @@ public class FileService : IFileService
                 LineCount = File.ReadAllText(info.FullName).Split("\n").Length - 1
             });
 
-        return Task.FromResult(dummyTestFile);
+        return Task.FromResult(testFiles);
     }
 
     public Task<IList<TraceFile>> LoadTraceFilesAsync()
     {
         // TraceFilePath names trace.trace; its folder holds the trace files.
         var dir = new DirectoryInfo(Path.GetDirectoryName(XclingoPaths.TraceFilePath)!);
-        IList<TraceFile> dummyTraceFile = new List<TraceFile>();
+        IList<TraceFile> traceFiles = new List<TraceFile>();
         // Creates one TraceFile per file directly in the directory, with the full path as its Id.
         foreach (var info in dir.GetFiles())
-            dummyTraceFile.Add(new TraceFile
+            traceFiles.Add(new TraceFile
             {
                 Id = info.FullName,
                 Name = info.Name,
                 Content = File.ReadAllText(info.FullName)
             });
 
-        return Task.FromResult(dummyTraceFile);
+        return Task.FromResult(traceFiles);
     }
 }

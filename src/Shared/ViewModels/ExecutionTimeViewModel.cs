@@ -6,15 +6,15 @@ namespace GuiClient.Shared.ViewModels
 {
     public class ExecutionTimeViewModel : ViewModelBase
     {
-        public ExecutionTimeViewModel(ExecutionTime executionTIme)
+        public ExecutionTimeViewModel(ExecutionTime executionTime)
         {
-            Id = executionTIme.Id;
-            DateTimeExecuted = executionTIme.DateTimeExecuted;
-            Content = executionTIme.Content;
-            Time = executionTIme.Time;
+            Id = executionTime.Id;
+            DateTimeExecuted = executionTime.DateTimeExecuted;
+            Content = executionTime.Content;
+            Time = executionTime.Time;
             // Only the two known command kinds map to text. Any other value throws, so a new
             // command needs a case here.
-            CommandType = executionTIme.CommandType switch
+            CommandType = executionTime.CommandType switch
             {
                 XText2ALMCommands.Text2alm => XText2ALMCommands.Text2alm.ToString(),
                 XText2ALMCommands.XText2ALM => XText2ALMCommands.XText2ALM.ToString(),
