@@ -80,7 +80,7 @@ public partial class TraceFileBuilderViewModel : ViewModelBase, IRoutableViewMod
                 SaveEnabled = !TraceFileInvalid && !TraceRuleInvalid;
                 // Add requires text that is not empty, not only a newline, and matches the
                 // pattern.
-                AddEnabled = LineAppender is not "" and not ("\n" or "\r" or "\r\n") && _service.ValidateTraceRules(LineAppender);
+                AddEnabled = LineAppenderHoldsValidRule;
             });
 
         this.WhenAnyValue(x => x.TraceRules)
@@ -111,7 +111,7 @@ public partial class TraceFileBuilderViewModel : ViewModelBase, IRoutableViewMod
                     SaveEnabled = !TraceRuleInvalid;
                     // Add is for the one-line box: on only while it holds a valid rule, as the
                     // LineAppender handler decides.
-                    AddEnabled = LineAppender is not "" and not ("\n" or "\r" or "\r\n") && _service.ValidateTraceRules(LineAppender);
+                    AddEnabled = LineAppenderHoldsValidRule;
                 }
 
                 // Requires text in the editor and Add disabled, so this handler never leaves both
@@ -233,6 +233,13 @@ public partial class TraceFileBuilderViewModel : ViewModelBase, IRoutableViewMod
     #endregion
 
     #region Utils
+
+    /// <summary>
+    /// True while the one-line box holds text that is not empty, not only a newline, and matches
+    /// the pattern.
+    /// </summary>
+    private bool LineAppenderHoldsValidRule =>
+        LineAppender is not "" and not ("\n" or "\r" or "\r\n") && _service.ValidateTraceRules(LineAppender);
 
     /// <summary>
     /// Being async void, callers cannot await this. Rules whose text is already listed are skipped,
